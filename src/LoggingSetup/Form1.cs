@@ -135,13 +135,13 @@ namespace LoggingSetup
 
         private void btnSet_Click(object sender, EventArgs e)
         {
+            RegistryKey elrevex_reg = null;
+
             try
             {
                 // If the registry could not be read, the shown values are defaults. Saving them
                 // may still change what the service uses.
                 bool needs_restart = !registryReadSuceeded;
-
-                RegistryKey elrevex_reg = null;
 
                 string folder = this.txtFolder.Text.Trim();
 
@@ -217,6 +217,13 @@ namespace LoggingSetup
             catch (Exception ex)
             {
                 DisplayError(ex.Message);
+            }
+            finally
+            {
+                if (elrevex_reg != null)
+                {
+                    elrevex_reg.Close();
+                }
             }
         }
 
