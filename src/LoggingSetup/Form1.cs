@@ -251,9 +251,8 @@ namespace LoggingSetup
         {
             int megs;
 
-            // Zero passes this check, matching min_log_megs.
             if (!Int32.TryParse(txtLogMegs.Text, out megs)
-                || (megs < 0)
+                || (megs < min_log_megs)
                 || (megs > max_log_megs)
                 )
             {
