@@ -11,7 +11,7 @@ namespace LoggingSetup
         /// <summary>
         /// Used when the registry key or its LoggingDir value is missing.
         /// </summary>
-        private string logFolderDefault = System.Environment.GetFolderPath(
+        private string logFolderDefault = Environment.GetFolderPath(
             Environment.SpecialFolder.CommonApplicationData) +
             @"\Dranetia\Elrevex\Logging";
 
@@ -235,7 +235,7 @@ namespace LoggingSetup
 
             if (File.Exists(fileName))
             {
-                System.Diagnostics.Process.Start(fileName);
+                Process.Start(fileName);
             }
             else
             {
